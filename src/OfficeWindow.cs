@@ -156,7 +156,7 @@ namespace MEdiaSpaceOffice
         #endregion
 
         #region Chat
-        private void AddSystemMessage(String message)
+        public void AddSystemMessage(String message)
         {
             txtChatOutput.SelectionColor = Color.Black;
             txtChatOutput.SelectionFont = new Font(txtChatOutput.Font, FontStyle.Bold);
@@ -596,7 +596,6 @@ namespace MEdiaSpaceOffice
             {
                 conn.CancelTransferRequest(frmTransfer.Transfer.DictionaryPath, "Office node is shutting down.");
                 frmTransfer.Close();
-                frmTransfer.Dispose();
                 frmTransfer = null;
             }
             if (ssaver != null)
