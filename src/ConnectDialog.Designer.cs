@@ -14,49 +14,28 @@ namespace MEdiaSpaceOffice
             this.btnCancel = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.nudPort)).BeginInit();
             this.SuspendLayout();
-            // 
-            // lblAddress
-            // 
             this.lblAddress.AutoSize = true;
             this.lblAddress.Location = new System.Drawing.Point(12, 15);
             this.lblAddress.Text = "Serve on address:";
-            // 
-            // cbAddress
-            // 
             this.cbAddress.Location = new System.Drawing.Point(120, 12);
             this.cbAddress.Name = "cbAddress";
             this.cbAddress.Size = new System.Drawing.Size(160, 21);
-            // 
-            // lblPort
-            // 
             this.lblPort.AutoSize = true;
             this.lblPort.Location = new System.Drawing.Point(12, 44);
             this.lblPort.Text = "Port:";
-            // 
-            // nudPort
-            // 
             this.nudPort.Location = new System.Drawing.Point(120, 42);
             this.nudPort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.nudPort.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudPort.Name = "nudPort";
             this.nudPort.Size = new System.Drawing.Size(80, 20);
-            // 
-            // btnOK
-            // 
             this.btnOK.Location = new System.Drawing.Point(124, 76);
             this.btnOK.Name = "btnOK";
             this.btnOK.Text = "OK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            // 
-            // btnCancel
-            // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(205, 76);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Cancel";
-            // 
-            // ConnectDialog
-            // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(292, 111);

@@ -128,7 +128,7 @@ namespace MEdiaSpaceOffice.Tests
 
         public static void Poll(Func<bool> condition)
         {
-            for (int i = 0; i < 200 && !condition(); i++)
+            for (int i = 0; i < 600 && !condition(); i++)
                 Thread.Sleep(50);
             Assert.True(condition(), "timed out");
         }

@@ -39,7 +39,6 @@ namespace MEdiaSpaceOffice.Tests
             return f.Ui(() => ((Timer)OfficeFixture.Field(f.Get("video"), timer)).Interval);
         }
 
-        #region Start and window
         [Fact]
         public void Start_ServesWhereTheDialogSays_AndAsksAgainWhenThePortIsTaken()
         {
@@ -135,9 +134,7 @@ namespace MEdiaSpaceOffice.Tests
                 if (!office.HasExited) office.Kill();
             }
         }
-        #endregion
 
-        #region Home, chat, doorbell, peek
         [Fact]
         public void HomeDisconnectsAndConnects_ControlsFollow_AndPreviewShowsCamera()
         {
@@ -178,7 +175,7 @@ namespace MEdiaSpaceOffice.Tests
             f.Until(() => false.Equals(((SharedDictionary)f.Get("conn"))["/doorbell/home"]));
             f.Click("btnDoorbell");
             f.Until(() => true.Equals(home["/doorbell/home"]));
-            Settings.Default.DoorbellFlashCount = 2;
+            Settings.Default["DoorbellFlashCount"] = 2;
             f.Until(() => ((System.Collections.IDictionary)typeof(FlashWindow).GetField("flashing", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count == 0);
             string caption = f.Ui(() => f.Window.Text);
             int changes = 0;
@@ -219,9 +216,7 @@ namespace MEdiaSpaceOffice.Tests
                 Assert.Equal("{ home, monitored }", list.Items["/chat"].SubItems[1].Text);
             });
         }
-        #endregion
 
-        #region Video
         [Fact]
         public void Video_SentToHomeAtTheSlowRate()
         {
@@ -271,9 +266,7 @@ namespace MEdiaSpaceOffice.Tests
             OfficeFixture.Poll(() => (frame = home["/office/video"] as byte[]) != null && frame[0] == first);
             return frame;
         }
-        #endregion
 
-        #region Calls
         private SkypeManager Audio()
         {
             return (SkypeManager)f.Get("audio");
@@ -334,9 +327,7 @@ namespace MEdiaSpaceOffice.Tests
             f.Until(() => false.Equals(home["/phone/office"]));
             CallHome("homeuser");
         }
-        #endregion
 
-        #region File transfer
         private Form SendFile(string path)
         {
             Form dialog = f.Open("btnDocument", "Send file...");
@@ -383,7 +374,7 @@ namespace MEdiaSpaceOffice.Tests
         public void ReceiveFile_SavedIntoTheFolder_AndASecondOneRefused()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Settings.Default.FileTransferFolder = folder;
+            Settings.Default["FileTransferFolder"] = folder;
             byte[] contents = new byte[] { 0, 1, 2, 255 };
             home["/filetransfer/in.bin"] = new object[] { "home", contents };
             f.Until(() => home["/filetransfer/in.bin"] == null && f.Get("frmTransfer") != null);
@@ -394,9 +385,7 @@ namespace MEdiaSpaceOffice.Tests
             OfficeFixture.Poll(() => "Receiver not ready for more files.".Equals(home["/filetransfer/two.bin"]));
             CloseTransfer(transfer);
         }
-        #endregion
 
-        #region Door, doorbell and motion
         private InterfaceKit Kit()
         {
             return (InterfaceKit)f.Get("ifkit");
@@ -476,7 +465,6 @@ namespace MEdiaSpaceOffice.Tests
             f.Until(() => ((ListView)monitor.Controls[0]).Items[19].SubItems[1].Text == "420");
             f.Ui(() => monitor.Close());
         }
-        #endregion
     }
 
     public class SharedDictionaryTests

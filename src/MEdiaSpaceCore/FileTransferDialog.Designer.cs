@@ -10,32 +10,20 @@ namespace MEdiaSpaceCore
             this.lblStatus = new System.Windows.Forms.Label();
             this.btnClose = new System.Windows.Forms.Button();
             this.SuspendLayout();
-            // 
-            // lblFile
-            // 
             this.lblFile.AutoEllipsis = true;
             this.lblFile.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Bold);
             this.lblFile.Location = new System.Drawing.Point(12, 12);
             this.lblFile.Name = "lblFile";
             this.lblFile.Size = new System.Drawing.Size(320, 20);
-            // 
-            // lblStatus
-            // 
             this.lblStatus.AutoEllipsis = true;
             this.lblStatus.Location = new System.Drawing.Point(12, 38);
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Size = new System.Drawing.Size(320, 36);
-            // 
-            // btnClose
-            // 
             this.btnClose.Location = new System.Drawing.Point(257, 80);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(75, 23);
             this.btnClose.Text = "Close";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
-            // 
-            // FileTransferDialog
-            // 
             this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(344, 115);
             this.Controls.Add(this.lblFile);
