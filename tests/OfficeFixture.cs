@@ -18,7 +18,7 @@ namespace MEdiaSpaceOffice.Tests
     {
         public OfficeWindow Window;
         public SharedDictionary Home = new SharedDictionary(null);
-        public int Port = FreePort();
+        public int Port;
         public int Dialogs = 0;
 
         public OfficeFixture()
@@ -26,6 +26,7 @@ namespace MEdiaSpaceOffice.Tests
             Environment.CurrentDirectory = Path.GetDirectoryName(new Uri(typeof(OfficeWindow).Assembly.CodeBase).LocalPath); // the sounds are there
             TcpListener taken = new TcpListener(IPAddress.Loopback, 0);
             taken.Start();
+            Port = FreePort(); // while the taken port is held, so that it can't be the same one
             Thread ui = new Thread(() => Application.Run(Window = new OfficeWindow()));
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
@@ -34,7 +35,7 @@ namespace MEdiaSpaceOffice.Tests
             Answer(Port);
             taken.Stop();
             Until(() => Window.Visible);
-            Home.Open("127.0.0.1", Port);
+            Assert.True(Home.Open("127.0.0.1", Port));
             Until(() => Enabled("btnDocument"));
         }
 
