@@ -34,7 +34,7 @@ namespace MEdiaSpaceOffice.Tests
             Answer(((IPEndPoint)taken.LocalEndpoint).Port);
             Answer(Port);
             taken.Stop();
-            Until(() => Window.Visible);
+            Until(() => Chat().Contains("Server started."));
             Assert.True(Home.Open("127.0.0.1", Port));
             Until(() => Enabled("btnDocument"));
         }
@@ -61,7 +61,7 @@ namespace MEdiaSpaceOffice.Tests
         private void Answer(int port)
         {
             ConnectDialog dlg = null;
-            Poll(() => (dlg = Application.OpenForms.OfType<ConnectDialog>().FirstOrDefault(d => d.Visible && d.Tag == null)) != null);
+            Poll(() => Window != null && Window.IsHandleCreated && Ui(() => (dlg = Application.OpenForms.OfType<ConnectDialog>().FirstOrDefault(d => d.Visible && d.Tag == null)) != null));
             Dialogs++;
             dlg.Invoke(new MethodInvoker(() =>
             {

@@ -131,7 +131,7 @@ namespace MEdiaSpaceOffice.Tests
             }
             finally
             {
-                if (!office.HasExited) office.Kill();
+                if (!office.HasExited) try { office.Kill(); } catch (InvalidOperationException) { } // it may end meanwhile
             }
         }
 
