@@ -34,21 +34,25 @@ namespace MEdiaSpaceCore
             get { return path; }
         }
 
+        public string FileName
+        {
+            get { return path.Substring(path.LastIndexOf('/') + 1); }
+        }
+
         public void Start()
         {
-            string name = path.Substring(path.LastIndexOf('/') + 1);
             if (file != null)
             {
-                if (StatusChanged != null) StatusChanged(this, "Sending " + name + "...");
+                if (StatusChanged != null) StatusChanged(this, "Sending " + FileName + "...");
                 conn.EntryChanged += new EntryChangedHandler(conn_EntryChanged);
                 conn[path] = new object[] { "office", File.ReadAllBytes(file.FullName) };
             }
             else
             {
-                if (StatusChanged != null) StatusChanged(this, "Receiving " + name + "...");
+                if (StatusChanged != null) StatusChanged(this, "Receiving " + FileName + "...");
                 object[] entry = (object[])conn[path];
                 if (!folder.Exists) folder.Create();
-                string target = Path.GetFullPath(Path.Combine(folder.FullName, name));
+                string target = Path.GetFullPath(Path.Combine(folder.FullName, FileName));
                 File.WriteAllBytes(target, (byte[])entry[1]);
                 conn[path] = null;
                 End("saved to " + target);

@@ -21,8 +21,7 @@ namespace MEdiaSpaceCore
             set
             {
                 transfer = value;
-                string path = transfer.DictionaryPath;
-                lblFile.Text = path.Substring(path.LastIndexOf('/') + 1);
+                lblFile.Text = transfer.FileName;
                 transfer.StatusChanged += new TransferStatusHandler(transfer_StatusChanged);
                 transfer.Finished += new TransferStatusHandler(transfer_Finished);
                 transfer.Start();
