@@ -134,9 +134,14 @@ namespace MEdiaSpaceOffice.Tests
             Assert.True(condition(), "timed out");
         }
 
+        public int Interval(string timer)
+        {
+            return Ui(() => ((System.Windows.Forms.Timer)Field(Get("video"), timer)).Interval);
+        }
+
         public int Rate()
         {
-            return Ui(() => ((System.Windows.Forms.Timer)Field(Get("video"), "transmittimer")).Interval);
+            return Interval("transmittimer");
         }
 
         public string Chat()

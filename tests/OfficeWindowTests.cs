@@ -34,9 +34,10 @@ namespace MEdiaSpaceOffice.Tests
             return shown.Size == expected.Size && shown.GetPixel(60, 60) == expected.GetPixel(60, 60);
         }
 
-        private int Interval(string timer)
+        private void ClearHomeDoorbell()
         {
-            return f.Ui(() => ((Timer)OfficeFixture.Field(f.Get("video"), timer)).Interval);
+            home["/doorbell/home"] = false;
+            f.Until(() => false.Equals(((SharedDictionary)f.Get("conn"))["/doorbell/home"]));
         }
 
         [Fact]
@@ -107,7 +108,7 @@ namespace MEdiaSpaceOffice.Tests
                 }
             });
             Assert.Equal("OfficeCaptureRate OfficeCaptureSize OfficeCompression OfficeFrameRateFast OfficeFrameRateSlow OfficeMotionThreshold OfficeMotionTriggerTimeout OfficePeekDuration OfficeProtocol ", shown);
-            f.Until(() => 4.Equals(home["/settings/officecapturerate"]) && Interval("capturetimer") == 250);
+            f.Until(() => 4.Equals(home["/settings/officecapturerate"]) && f.Interval("capturetimer") == 250);
             home["/settings/officecapturerate"] = 10;
         }
 
@@ -171,8 +172,7 @@ namespace MEdiaSpaceOffice.Tests
         [Fact]
         public void Doorbell_RingsHome_AndHomeRingFlashesTheWindow()
         {
-            home["/doorbell/home"] = false;
-            f.Until(() => false.Equals(((SharedDictionary)f.Get("conn"))["/doorbell/home"]));
+            ClearHomeDoorbell();
             f.Click("btnDoorbell");
             f.Until(() => true.Equals(home["/doorbell/home"]));
             Settings.Default["DoorbellFlashCount"] = 2;
@@ -239,7 +239,7 @@ namespace MEdiaSpaceOffice.Tests
         public void Video_FollowsTheOfficeSettings()
         {
             home["/settings/officecapturerate"] = 5;
-            f.Until(() => Interval("capturetimer") == 200);
+            f.Until(() => f.Interval("capturetimer") == 200);
             home["/settings/officecapturesize"] = new Size(160, 120);
             home["/settings/officeprotocol"] = "png";
             Thread.Sleep(300);
@@ -429,8 +429,7 @@ namespace MEdiaSpaceOffice.Tests
         [Fact]
         public void DoorbellButton_RingsHomeAndEchoes()
         {
-            home["/doorbell/home"] = false;
-            f.Until(() => false.Equals(((SharedDictionary)f.Get("conn"))["/doorbell/home"]));
+            ClearHomeDoorbell();
             f.Ui(() => Kit().Inputs[Settings.Default.DoorbellPort].State = true);
             OfficeFixture.Poll(() => true.Equals(home["/doorbell/home"]));
             Assert.EndsWith("doorbell.wav", f.Sound());
