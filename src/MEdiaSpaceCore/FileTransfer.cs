@@ -52,7 +52,7 @@ namespace MEdiaSpaceCore
                 if (StatusChanged != null) StatusChanged(this, "Receiving " + FileName + "...");
                 object[] entry = (object[])conn[path];
                 if (!folder.Exists) folder.Create();
-                string target = Path.GetFullPath(Path.Combine(folder.FullName, FileName));
+                string target = Path.GetFullPath(Path.Combine(folder.FullName, Path.GetFileName(FileName)));
                 File.WriteAllBytes(target, (byte[])entry[1]);
                 conn[path] = null;
                 End("saved to " + target);
