@@ -374,7 +374,7 @@ namespace MEdiaSpaceOffice
             {
                 ThreadSafeCall(lblPeeking, "Visible", new object[] { true });
                 video.SetTransmitRate(conn.OfficeFrameRateFast);
-                tmrPeekTimeout.Interval = conn.OfficePeekDuration * GC_MAX;
+                tmrPeekTimeout.Interval = conn.OfficePeekDuration * 1000;
                 ThreadSafeCall(tmrPeekTimeout, "Start", new object[0]);
             }
         }
@@ -501,7 +501,7 @@ namespace MEdiaSpaceOffice
 
         private void MotionChanged(int value)
         {
-            ThreadSafeCall(pbMotionTrigger, "Value", new object[] { GC_MAX - value });
+            ThreadSafeCall(pbMotionTrigger, "Value", new object[] { 1000 - value });
             if (audio.IsTalking) return;
 
             if (lastmotionvalue == Int32.MinValue) lastmotionvalue = value;
@@ -516,7 +516,7 @@ namespace MEdiaSpaceOffice
                     video.SetTransmitRate(conn.OfficeFrameRateFast);
                 }
                 ThreadSafeCall(tmrMotionTimeout, "Stop", new object[0]);
-                ThreadSafeCall(tmrMotionTimeout, "Interval", new object[] { conn.OfficeMotionTriggerTimeout * GC_MAX });
+                ThreadSafeCall(tmrMotionTimeout, "Interval", new object[] { conn.OfficeMotionTriggerTimeout * 1000 });
                 ThreadSafeCall(tmrMotionTimeout, "Start", new object[0]);
             }
             else if (conn.IsMotionTriggered && !tmrMotionTimeout.Enabled)
@@ -723,7 +723,7 @@ namespace MEdiaSpaceOffice
 
         private void simulateMotionTriggerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MotionChanged(Math.Min(conn.OfficeMotionThreshold + 1, GC_MAX));
+            MotionChanged(Math.Min(conn.OfficeMotionThreshold + 1, 1000));
             MotionChanged(0);
         }
 
